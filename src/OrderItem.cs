@@ -1,0 +1,9 @@
+/*
+ * Holds the item name an order icon shows; this field hides the inherited Object.name.
+ */
+using UnityEngine;
+
+public class OrderItem : MonoBehaviour
+{
+    public string name;
+}
