@@ -44,6 +44,9 @@ public class GameConstants
 		public static readonly int IdleFrontWith1Dish = 14;
 		public static readonly int IdleFrontWith2Dish = 15;
 
+		public static readonly int ZERO = 0;
+		public static readonly int ONE = 1;
+
 		public static readonly float thinkingTimeOfCustomer = 2.0f;
 		public static readonly float orderBoxAnimationTime = 1.0f;
 
