@@ -28,6 +28,10 @@ public class GameComplete : MonoBehaviour
 			ConsoliAds.onRewardedVideoAdShownEvent +=giveRewardOnVideo;
 
 		}
+		void OnDestroy ()
+		{
+			ConsoliAds.onRewardedVideoAdShownEvent -=giveRewardOnVideo;
+		}
 		public void levelCompleted (int stars)
 		{
 				SoundManager.instance.stopMusic ();

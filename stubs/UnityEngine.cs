@@ -320,9 +320,11 @@ namespace UnityEngine
             if (pendingScene >= 0) LoadScene(pendingScene);
         }
 
+        /// <summary>The active object of that name if there is one, else any.</summary>
         public static GameObject Find(string name)
         {
-            return objects.FirstOrDefault(o => !o.destroyed && o.name == name);
+            var named = objects.Where(o => !o.destroyed && o.name == name).ToList();
+            return named.FirstOrDefault(o => o.activeInHierarchy) ?? named.FirstOrDefault();
         }
         public static IEnumerable<KeyValuePair<string, object>> Prefs() { return PlayerPrefs.values.OrderBy(p => p.Key); }
 
