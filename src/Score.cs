@@ -32,7 +32,7 @@ public class Score : MonoBehaviour {
 		SoundManager.instance.scoreAddSound(1);
 		totalScore=PlayerPrefs.GetInt(GameConstants.totalScore,0);
 		totalScore+=score;
-		PlayerPrefs.SetInt(GameConstants.totalScore,totalScore);
+		PlayerPrefs.SetInt(GameConstants.totalCoins,totalScore);
 		scoreText.text=totalScore.ToString();
 		StartCoroutine(updateFillbar(serveCustomers));
 	}
