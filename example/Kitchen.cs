@@ -391,6 +391,8 @@ public static partial class Scenes
         var duck = Img("Duck", null, -8, -6).gameObject.AddComponent<Ducks>();
         duck.positions = Points("DuckPosition", null, -8, -6, 8, -6, 0, -7);
         duck.speed = 4;
-        Img("Glow", kitchen, 2, 2).gameObject.AddComponent<Glow>();
+        var glow = Img("Glow", kitchen, 2, 2);
+        glow.color = new Color(1, 1, 1, 0);
+        glow.gameObject.AddComponent<Glow>();
     }
 }
