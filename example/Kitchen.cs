@@ -50,11 +50,9 @@ public static partial class Scenes
         unlock.itemToUnlock = item;
         unlock.priceOfItem = price;
         var shelfItem = item.GetComponent<ShelfItem>();
+        if (shelfItem != null) shelfItem.isLocked = true;
         if (shelfItem != null && shelfItem.GetComponent<Coffee>() == null)
-        {
-            shelfItem.isLocked = true;
             shelfItem.GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
-        }
         else item.SetActive(false);
         return unlock.gameObject;
     }

@@ -46,6 +46,8 @@ public class DialogTests
         Kit.Level(1, (GameConstants.totalCoins, 35));
         Kit.Run("click BreadShelf", "wait 2");
         Assert.Null(Player.instance.objectInLeftHand);
+        Kit.Run("click CoffeeShelf", "wait 3");
+        Assert.Null(Player.instance.objectInLeftHand);
         Kit.Run("click LockBread", "wait 1");
         Assert.Contains("You don't have enough coins", Kit.Text("UnlockInfo"));
         Kit.Run("click UnlockOk", "wait 3");
