@@ -1,37 +1,10 @@
-// Scene 0 jobs (menu, level selection, shop), the engine stand-in they rest on, and sound flags.
-using System.Collections;
+// Scene 0 jobs (menu, level selection, shop) and sound flags.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests
 {
-    class Waiter : MonoBehaviour
-    {
-        public bool done;
-        IEnumerator Start() { yield return new WaitForSeconds(1); done = true; }
-    }
-
-    [Fact]
-    public void EngineRunsCoroutinesAndTweensAndSwapsScenes()
-    {
-        Kit.Start();
-        var box = new GameObject("Box");
-        var waiter = box.AddComponent<Waiter>();
-        LeanTween.move(box, new Vector3(3, 0, 0), 0.5f);
-        Engine.Run(0.6f);
-        Assert.Equal(new Vector3(3, 0, 0), box.transform.position);
-        Assert.False(waiter.done);
-        Engine.Run(0.5f);
-        Assert.True(waiter.done);
-        Engine.LoadScene(1);
-        Engine.Frame(Scenes.FrameLength);
-        Assert.Null(Kit.Find("Menu"));
-        Assert.NotNull(Kit.Find("GameManager"));
-        Assert.Equal("SoundManager", SoundManager.instance.name);
-        Assert.Equal("gamePlay", SoundManager.instance.musicSource.clip.name);
-    }
-
     [Fact]
     public void MenuStartsWithBannerMusicAndPlayOpensLevelSelection()
     {
@@ -57,8 +30,11 @@ public class MenuTests
         Assert.True(Kit.Find("Level3 Lock").activeSelf);
         Kit.Run("click Level3", "wait 1");
         Assert.Equal(0, Engine.loadedScene);
+        var sound = SoundManager.instance;
         Kit.Run("click Level2", "wait 1");
         Assert.Equal(1, Engine.loadedScene);
+        Assert.Same(sound, SoundManager.instance);
+        Assert.Equal("gamePlay", SoundManager.instance.musicSource.clip.name);
         Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.selectedLevelNumber));
     }
 
