@@ -29,6 +29,9 @@ public class Book : MonoBehaviour
         SoundManager.instance.buttonSound(1f);
         SoundManager.instance.popUpDialogueSound(1f);
         RecipyDialogue.transform.parent.gameObject.SetActive(true);
+        // A slide-out still running is cancelled, so its completion cannot hide the reopened
+        // dialog.
+        LeanTween.cancel(RecipyDialogue);
         LeanTween.moveY(RecipyDialogue, positions[0].transform.position.y, 0.3f).setOnComplete(() =>
         {
             // The pause starts only once the slide-in has finished.
@@ -37,8 +40,10 @@ public class Book : MonoBehaviour
     }
     public void clickOnCrossButton()
     {
-        // Time is resumed before the slide-out starts, and the first close ever also starts the
+        // Time is resumed before the slide-out starts, and a slide-in still running is cancelled
+        // so its completion cannot pause the game again. The first close ever also starts the
         // coin-pickup hint.
+        LeanTween.cancel(RecipyDialogue);
         Time.timeScale = 1;
         if(PlayerPrefs.GetInt("isCoinsPickToturialRun", 0) == 0)
         {

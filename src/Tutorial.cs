@@ -1,7 +1,7 @@
 /*
  * Shows a pointing hand over a target and animates it by swapping between two sprites every 0.2 s.
  * The timing comes from tweening dumy's scale to Vector3.one, and each completion starts the other
- * half of the swap. doOffTutorial cancels the tweens on the hand and hides it.
+ * half of the swap. doOffTutorial cancels those tweens on dumy and hides the hand.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,7 +40,7 @@ public class Tutorial : MonoBehaviour
 
     public void doOffTutorial()
     {
-        LeanTween.cancel(hand);
+        LeanTween.cancel(dumy);
         hand.SetActive(false);
     }
 }

@@ -23,6 +23,9 @@ public class DialogTests
         Assert.Equal("soundOff", Kit.Sprite("PauseSoundIcon"));
         Kit.Run("click PauseButton", "wait 1", "click Resume", "wait 1");
         Assert.Equal(1, Time.timeScale);
+        Kit.Run("click PauseButton", "wait 0.1", "click Resume", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Kit.Find("PauseParent").activeSelf);
         Kit.Run("click PauseButton", "wait 1", "click PauseHome", "wait 1");
         Assert.Equal(0, Engine.loadedScene);
         Assert.True(Kit.Find("Menu").activeSelf);
@@ -38,6 +41,11 @@ public class DialogTests
         Kit.Run("click RecipeClose", "wait 1");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Kit.Find("RecipeParent").activeSelf);
+        Kit.Run("click BookButton", "wait 0.1", "click RecipeClose", "wait 1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Kit.Find("RecipeParent").activeSelf);
+        Kit.Run("click BookButton", "wait 1", "click RecipeClose", "wait 0.1", "click BookButton", "wait 1");
+        Assert.True(Kit.Find("RecipeParent").activeSelf);
     }
 
     [Fact]
@@ -110,9 +118,15 @@ public class DialogTests
         Assert.Equal(Kit.Find("PotatoShelf").transform.position, Kit.Find("TutorialHand").transform.position);
         Kit.Run("click PotatoShelf", "wait 4");
         Assert.Equal("Take the potatoes to the cutter.", Kit.Text("TutorialText"));
-        Kit.Run("click Cutter", "wait 1");
+        Kit.Run("click Cutter", "wait 0.4");
         Assert.False(Kit.Find("TutorialBg2").activeSelf);
         Assert.False(Kit.Find("TutorialHand").activeSelf);
+        string hand = Kit.Sprite("TutorialHand");
+        for (int i = 0; i < 6; i++)
+        {
+            Kit.Run("wait 0.1");
+            Assert.Equal(hand, Kit.Sprite("TutorialHand"));
+        }
     }
 
     [Fact]
