@@ -28,6 +28,12 @@ public class CoinsAnimation : MonoBehaviour, IPointerClickHandler
    }
    public void animateCoins()
     {
+        // The parent image stays off while a pickup runs, so a second tap then is ignored and the
+        // reward is credited once.
+        if (!transform.parent.GetComponent<UnityEngine.UI.Image>().enabled)
+        {
+            return;
+        }
         // The first collect ever turns off the tutorial hints.
         if (PlayerPrefs.GetInt("isCoinsPickedToturial",0) == 0)
         {

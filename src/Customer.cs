@@ -58,6 +58,7 @@ public class Customer : MonoBehaviour
     /// next-customer check.
     /// </summary>
     public bool isEatenSomeFood;
+    public Coroutine eatingCoroutine;
     void Start()
     {
         
@@ -162,12 +163,18 @@ public class Customer : MonoBehaviour
     {
         for (int i = 0; i < transform.GetChild(0).GetChild(0).GetChild(0).childCount; i++)
         {
-            // Hides only the first icon with this name, so one served item clears one matching
-            // icon.
-            if (transform.GetChild(0).GetChild(0).GetChild(0).GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
+            // Hides only the first icon still shown with this name, so one served item clears one
+            // matching icon and a second copy of an item clears the next.
+            if (transform.GetChild(0).GetChild(0).GetChild(0).GetChild(i).gameObject.activeSelf && transform.GetChild(0).GetChild(0).GetChild(0).GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
             {
                 transform.GetChild(0).GetChild(0).GetChild(0).GetChild(i).gameObject.SetActive(false);
-                StartCoroutine(eatingFood());
+                // A meal still being eaten is stopped, so only the last one checks the order and
+                // the customer leaves once.
+                if (eatingCoroutine != null)
+                {
+                    StopCoroutine(eatingCoroutine);
+                }
+                eatingCoroutine = StartCoroutine(eatingFood());
                 break;
             }
         }

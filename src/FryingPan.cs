@@ -203,6 +203,8 @@ public class FryingPan : Machine
         clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = clockCirculerImages[0];
         clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = 0;
         StartCoroutine(fryingFood(GameConstants.fryingCookingTime));
+        // The lid hidden at the end of the last fry is shown again for this one.
+        FryingPanLid.SetActive(true);
         fryingPanAnimation.Play();
 		SoundManager.instance.fryingSound (1f);
     }

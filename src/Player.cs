@@ -111,13 +111,14 @@ public class Player : MonoBehaviour
         // Stops any step in progress so a new tap re-routes from sourceIndex, which already points
         // at the node being walked to.
         LeanTween.cancel(gameObject);
-        // A tap on the node the cook stands on still yields a one-entry path, so the same arrival
-        // callback fires and GameManager still hears of it.
+        // A tap on the node the cook stands on or is walking to still yields a one-entry path, in
+        // place of what is left of a cancelled trip, so the same arrival callback fires and
+        // GameManager still hears of it.
         if (sourceIndex != destinitionIndex)
             shortestPathList = shortestPathAlgorithm(destinitionIndex);
 
         else
-            shortestPathList.Add(destinitionIndex);
+            shortestPathList = new List<int> { destinitionIndex };
 
         movementCounter = 0;
         destinitionObject = destination;

@@ -46,8 +46,9 @@ public class KitchenTests
         Kit.Run("click FryingPan", "wait 1");
         Kit.Run("click Dish0", "wait 6");
         Assert.True(Kit.Find("CoinsSlot0").activeSelf);
-        Kit.Run("click Coins0", "wait 2");
+        Kit.Run("click Coins0", "click Coins0", "wait 2");
         Assert.Equal(1, GameManager.instance.serveCustomers);
+        Assert.Equal(1, GameManager.instance.customersInAndOut);
         Assert.True(int.Parse(Kit.Text("CoinsText")) > 0);
         Assert.Equal("star", Kit.Sprite("ScoreStar1"));
     }
@@ -63,7 +64,9 @@ public class KitchenTests
         Kit.Run("click FryingPan", "wait 2", "click Dustbin", "wait 2");
         Assert.Equal(45, PlayerPrefs.GetInt(GameConstants.totalCoins));
         Assert.Null(Cook.objectInLeftHand);
-        Kit.Run("click EggsShelf", "wait 2", "click FryingPan", "wait 6");
+        Kit.Run("click EggsShelf", "wait 2", "click FryingPan", "wait 2");
+        Assert.True(Find("FryingPanLid").activeSelf);
+        Kit.Run("wait 4");
         Assert.Equal("EGG", Item("Eggs").nameOfItem);
         Assert.True(Find("FryingPanClock").activeSelf);
         Kit.Run("wait 16");

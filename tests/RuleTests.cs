@@ -20,6 +20,8 @@ public class RuleTests
         Kit.Run("wait 1");
         Assert.Equal(2, cook.sourceIndex);
         Assert.Equal(GameConstants.IdleFront, cook.playerAnimation.GetInteger(GameConstants.stateOfPlayer));
+        Kit.Run("click Oven", "wait 0.1", "click FryingPan", "wait 1");
+        Assert.Equal(cook.nodeObjects[3].transform.position, cook.transform.position);
     }
 
     [Fact]
@@ -32,6 +34,26 @@ public class RuleTests
         Kit.Run("click CoffeeShelf", "wait 2", "click Dish0", "wait 2");
         Assert.Equal(new List<string> { "Garbadge", "C" }, dish.itemsName);
         Assert.Null(Player.instance.objectInLeftHand);
+    }
+
+    [Fact]
+    public void EachServedCopyClearsItsOwnIconAndTheCustomerLeavesAndPaysOnce()
+    {
+        Kit.Level(1);
+        var customer = CustomersManager.instance.customer[0];
+        Kit.Run("wait 0.5");
+        customer.itemNames.Clear();
+        customer.itemNames.AddRange(new[] { "C", "C" });
+        customer.coinsAnimation.waitTime = 0.2f;
+        Kit.Run("wait 4");
+        CustomersManager.instance.itemRecievedOnCustomer(0, "C");
+        Kit.Run("wait 0.5");
+        CustomersManager.instance.itemRecievedOnCustomer(0, "C");
+        Assert.False(Kit.Find("Order0Item1").activeSelf);
+        for (int i = 0; i < 40; i++) Kit.Run("wait 0.1", "click Coins0");
+        Assert.Equal(1, GameManager.instance.customersInAndOut);
+        Assert.Equal(1, GameManager.instance.serveCustomers);
+        Assert.Equal(15, UiManager.instance.coins.earnedCoins);
     }
 
     [Fact]
