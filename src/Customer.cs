@@ -234,8 +234,8 @@ public class Customer : MonoBehaviour
             coinsAnimation.coinsAnimation.Play();
                 
         }
-        // If the countdown ended on its own it has already finished; otherwise it is still running
-        // and is stopped here.
+        // If the countdown ended on its own, or was stopped when the level time ran out, it has
+        // already finished; otherwise it is still running and is stopped here.
         if(isTimesUp == false)
         {
             StopCoroutine(waitCoroutineOfCustomer);
@@ -253,10 +253,12 @@ public class Customer : MonoBehaviour
     }
     public void sendAllCustomersBackTimesUp()
     {
-        // Only a visible customer is affected; isTimesUp makes the exit angry, and a zero-second
+        // Only a visible customer is affected; its running countdown and other steps are stopped
+        // so they cannot send it away again, isTimesUp makes the exit angry, and a zero-second
         // wait closes the order on the next frame.
         if(transform.GetChild(0).gameObject.activeSelf == true)
         {
+            StopAllCoroutines();
             isTimesUp = true;
             StartCoroutine(customerHasEatenAll(0));
         }

@@ -1,7 +1,7 @@
 /*
- * Shows the end-of-level dialogues. levelCompleted or levelFailed saves the star count, fills in
- * the served-customer text, slides a dialogue in and then animates the earned and total coin
- * counters. When the total counter finishes, it advances a saved ad counter that shows an
+ * Shows the end-of-level dialogues. levelCompleted or levelFailed saves the best star count,
+ * fills in the served-customer text, slides a dialogue in and then animates the earned and total
+ * coin counters. When the total counter finishes, it advances a saved ad counter that shows an
  * interstitial or the rate prompt. The replay, home, next and watch buttons all pass through
  * commonThings, which restores Time.timeScale before scene 0 loads or a rewarded video plays. A
  * shown rewarded video calls giveRewardOnVideo through the event subscribed in Start.
@@ -36,8 +36,9 @@ public class GameComplete : MonoBehaviour
 		{
 				SoundManager.instance.stopMusic ();
 				SoundManager.instance.levelCompleteSound (1);
-				// Stars are saved per level; level 3, for example, stores them under LevelStars3.
-				PlayerPrefs.SetInt (GameConstants.levelStar + GameManager.instance.levelNumber, stars);
+				// Stars are saved per level; level 3, for example, stores them under LevelStars3. A
+				// replay keeps the best count earned so far.
+				PlayerPrefs.SetInt (GameConstants.levelStar + GameManager.instance.levelNumber, Mathf.Max (stars, PlayerPrefs.GetInt (GameConstants.levelStar + GameManager.instance.levelNumber, 0)));
 				for (int i = 0; i < stars; i++) {
 						// Marks the first stars children of the dialogue's first child, so that
 						// child needs at least as many children as the highest star count.
@@ -61,8 +62,9 @@ public class GameComplete : MonoBehaviour
 		{
 				SoundManager.instance.stopMusic ();
 				SoundManager.instance.levelFailSound (1);
-				// A failure stores 0 stars for the level, replacing any earlier score.
-				PlayerPrefs.SetInt (GameConstants.levelStar + GameManager.instance.levelNumber, 0);
+				// A failure stores 0 stars for a level never completed and keeps the best count of
+				// an earlier completion.
+				PlayerPrefs.SetInt (GameConstants.levelStar + GameManager.instance.levelNumber, Mathf.Max (0, PlayerPrefs.GetInt (GameConstants.levelStar + GameManager.instance.levelNumber, 0)));
 
 				serveCustomersText [1].text = "" + GameManager.instance.serveCustomers;
 				totalCustomersText [1].text = "/" + GameManager.instance.totalCustomersOfLevel;

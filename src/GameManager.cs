@@ -3,10 +3,10 @@
  * PlayerPrefs, fills in the goal panel, slides it in and subscribes to machine clicks. The panel's
  * play button hands off to readyToPlayAction, and startGame starts the clock and staggers up to
  * three customers. Each customer leaving, whether served or timed out, refills its slot with a
- * random order from OrderData and triggers an end check. Each serve and the level timer running
- * out trigger the same check, which ends the level as completed or failed. Levels 1 and 2 also run
- * one-time tutorials with typed speech, and the rate dialogue, ad button and Escape key log
- * through ConsoliAds.
+ * random order from OrderData until the level's total has come, and triggers an end check. Each
+ * serve and the level timer running out trigger the same check, which ends the level once, as
+ * completed or failed. Levels 1 and 2 also run one-time tutorials with typed speech, and the rate
+ * dialogue, ad button and Escape key log through ConsoliAds.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -58,6 +58,7 @@ public class GameManager : MonoBehaviour
     public Coroutine textCorutine;
     public bool isTextTyped, isCoroutineStarted;
     public bool isTimeOut;
+    public bool isLevelEnded;
     /// <summary>
     /// customerCounter and customersInAndOut both count customer departures. serveCustomers counts
     /// successful serves and is compared with targetCustomers at the end.
@@ -184,15 +185,16 @@ public class GameManager : MonoBehaviour
         commonthingsOnCustomerSending(customerNumber);
     }
     /// <summary>
-    /// Counts the departure and refills the freed slot with a random order while customerCounter
-    /// has not passed totalCustomersOfLevel. It then runs the end-of-level check.
+    /// Counts the departure and refills the freed slot with a random order while the departures
+    /// plus the seats filled at the start have not passed totalCustomersOfLevel, so the level sends
+    /// no more customers than its total. It then runs the end-of-level check.
     /// </summary>
     public void commonthingsOnCustomerSending(int customerNumber)
     {
         customerCounter++;
         customersInAndOut++;
         Debug.Log(customersInAndOut + " are customers in out");
-        if (customerCounter <= totalCustomersOfLevel)
+        if (customerCounter + customerManager.customer.Length <= totalCustomersOfLevel)
         {
             int random = Random.Range(0, dataNumberForChossen);
             customerManager.sendCustomerWithOrder(customerNumber,OrderData.instance.jsonObject["Levels"][random]);
@@ -271,13 +273,19 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Acts only once departures reach the customer total or time has run out. After a 1 second
     /// pause, 4 served against a target of 3 completes with the current stars, while 2 against 3
-    /// fails.
+    /// fails. The level ends once: a later check, from another departure, a serve or the clock
+    /// running out after the result, does nothing.
     /// </summary>
     IEnumerator commonThingsOnGameComplete()
     {
         if (totalCustomersOfLevel <= customersInAndOut||isTimeOut)
         {
             yield return new WaitForSeconds(1);
+            if (isLevelEnded)
+            {
+                yield break;
+            }
+            isLevelEnded = true;
             if (serveCustomers >= targetCustomers)
             {
                 gameComplete.levelCompleted(uiManager.score.starCounter);

@@ -667,6 +667,7 @@ namespace UnityEngine
         {
             return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
         }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
     }
 
     public struct Vector2

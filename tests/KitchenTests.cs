@@ -191,14 +191,21 @@ public class KitchenTests
     [Fact]
     public void TimeUpSendsCustomersAwayAndFailsTheLevelWithItsButtons()
     {
-        Kit.Level(1);
+        Kit.Level(1, (GameConstants.levelStar + 1, 2));
         Kit.Run("wait 115");
         Assert.True(GameManager.instance.isTimeOut);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Kit.Log.ToString(), "Level 1 failed"));
         Assert.Equal(0f, Find("FailDialog").transform.position.y);
-        Assert.Equal(0, PlayerPrefs.GetInt(GameConstants.levelStar + 1));
+        Assert.Equal(2, PlayerPrefs.GetInt(GameConstants.levelStar + 1));
         Kit.Run("click FailReplay", "wait 1");
         Assert.Equal(0, Engine.loadedScene);
         Assert.True(Find("LevelSelection").activeSelf);
+        Kit.Get<Level>("Level1").levelTime = 20;
+        Kit.Run("click Level1", "wait 1", "click GoalPlay", "wait 24");
+        Assert.True(GameManager.instance.isTimeOut);
+        float patience = Kit.Get<Image>("PatienceFill0").fillAmount;
+        Kit.Run("wait 30");
+        Assert.Equal(patience, Kit.Get<Image>("PatienceFill0").fillAmount);
     }
 
     [Fact]
