@@ -163,7 +163,7 @@ public class BoilingPan : Machine {
 		SoundManager.instance.boilingCompleteSound (GameConstants.ONE);
 		if (PlayerPrefs.GetInt ("isItemBoilingToturialRun", 0) == GameConstants.ZERO) {
 			PlayerPrefs.SetInt ("isItemBoilingToturialRun", GameConstants.ONE);
-			Tutorial.instance.setHandOnPosition (this.transform.gameObject);
+			Tutorial.instance.setHandOnPosition (gameObject);
 			GameManager.instance.tutorialOfPickNoodles ();
 		}
 		itemOnMachine.GetComponent<Image> ().sprite = boilNoodleImage;

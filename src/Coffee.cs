@@ -39,7 +39,7 @@ public class Coffee : ShelfItem {
 	/// Refills the cup without the pouring sound, and is skipped while the cup object is inactive.
 	/// </summary>
 	public void callFromGameManager(){
-		if (transform.gameObject.activeSelf) {
+		if (gameObject.activeSelf) {
 			isCooked = false;
 			isLocked = true;
 			pe.enabled = true;

@@ -67,7 +67,7 @@ public class CupCakeMixture : Machine {
 		isFree = false;
 		itemOnMachine = Player.instance.objectInRightHand;
 		Player.instance.isRightHandFree = true;
-		Player.instance.objectInRightHand = null;;
+		Player.instance.objectInRightHand = null;
 		itemOnMachine.transform.position = this.transform.position;
 		startAnimationOfMixture ();
 	}

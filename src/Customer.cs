@@ -271,7 +271,7 @@ public class Customer : MonoBehaviour
 
     IEnumerator runOrderBoxOpenAnimation(float animTime)
     {
-        float time = animTime;;
+        float time = animTime;
         float boxAnimRatio = 0.0f;
         while (true)
         {
@@ -378,7 +378,7 @@ public class Customer : MonoBehaviour
 
     IEnumerator runOrderBoxCloseAnimation(float animTime)
     {
-        float time = animTime; ;
+        float time = animTime;
         float boxAnimRatio = 0.0f;
         while (true)
         {

@@ -188,7 +188,7 @@ public class Cutter : Machine {
 		// PlayerPrefs flag.
 		if (PlayerPrefs.GetInt ("isItemCuttedToturialRun", 0) == GameConstants.ZERO) {
 			PlayerPrefs.SetInt ("isItemCuttedToturialRun", GameConstants.ONE);
-			Tutorial.instance.setHandOnPosition (this.transform.gameObject);
+			Tutorial.instance.setHandOnPosition (gameObject);
 			GameManager.instance.tutorialOfPickPotatoes ();
 		}
 		// The item takes the cut sprite itself, and the opacities return to 0 and 1. The overlay
@@ -216,8 +216,7 @@ public class Cutter : Machine {
 		for (int i = 0; i < singleKnife.Length; i++) {
 			singleKnife [i].SetActive (true);
 		}
-		Animation anim = GetComponent<Animation> ();
-		anim.Play ();
+		GetComponent<Animation> ().Play ();
 	}
 
 	/// <summary>

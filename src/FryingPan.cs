@@ -218,7 +218,7 @@ public class FryingPan : Machine
         {
             PlayerPrefs.SetInt("isItemFryingToturialRun", 1);
             GameManager.instance.tutorialOfPickCookedPotatoes();
-            Tutorial.instance.setHandOnPosition(gameObject.transform.gameObject);
+            Tutorial.instance.setHandOnPosition(gameObject);
         }
         // int.Parse turns the tag set in onReachedDestination back into an array index, so
         // cookedImagesOfFryingItems must hold the potato, bacon and egg sprites at 0, 1 and 2.

@@ -16,7 +16,7 @@ public class OrderData : MonoBehaviour
     void Start()
     {
         TextAsset assetTempDataReader = (TextAsset)Resources.Load("GameData");
-        jsonString = assetTempDataReader.text.ToString();
+        jsonString = assetTempDataReader.text;
         jsonObject = JsonMapper.ToObject(jsonString);
     }
 

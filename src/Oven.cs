@@ -320,7 +320,7 @@ public class Oven : Machine {
         {
             timinig -= 0.1f;
             float ratioOfOpacity = timinig / timer;
-            float clockFillAmount = (1 - ratioOfOpacity);
+            float clockFillAmount = 1 - ratioOfOpacity;
             clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = clockFillAmount;
             if (timinig <= 0)
             {

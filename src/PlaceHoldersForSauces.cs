@@ -36,12 +36,12 @@ public class PlaceHoldersForSauces : Machine {
             if (item.GetComponent<MilkAndFlour>() != null)
             {
                 item.transform.position = cupCakePlace.transform.position;
-                transform.GetChild(0).transform.position = cupCakePlace.transform.position;
+                transform.GetChild(0).position = cupCakePlace.transform.position;
             }
             else
             {
                 item.transform.position = transform.position;
-                transform.GetChild(0).transform.position = transform.position;
+                transform.GetChild(0).position = transform.position;
             }
             itemOnMachine = item;
             itemOnMachine.SetActive(true);

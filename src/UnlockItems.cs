@@ -61,7 +61,7 @@ public class UnlockItems : MonoBehaviour {
 		itemToUnlock.SetActive (true);
 
 		// Hides the object carrying this component once its item is live.
-		this.transform.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 
 
 
