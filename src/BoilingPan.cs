@@ -198,16 +198,16 @@ public class BoilingPan : Machine {
 	/// the first tick gives 4.9/5 = 0.98, so the fill is 0.02. At zero it resets the fill, tweens
 	/// the lid back to zero rotation, hides the lid and completes.
 	/// </summary>
-	IEnumerator boilNoodles(float timinig){
+	IEnumerator boilNoodles(float timing){
 		clock.SetActive (true);
 		clockAnimation.Play ();
-		float timer = timinig;
+		float timer = timing;
 		while (true) {
-			timinig -= 0.1f;
-			float ratioOfOpacity = timinig / timer;
-			float clockFillAmount = GameConstants.ONE - ratioOfOpacity;
+			timing -= 0.1f;
+			float remainingRatio = timing / timer;
+			float clockFillAmount = GameConstants.ONE - remainingRatio;
 			clock.transform.GetChild (0).GetChild (1).GetComponent <Image> ().fillAmount = clockFillAmount;
-			if (timinig <= GameConstants.ZERO) {
+			if (timing <= GameConstants.ZERO) {
 				clock.transform.GetChild (0).GetChild (1).GetComponent <Image> ().fillAmount = 0;
 				panLidAnimation.Stop ();
 				LeanTween.rotate(boilingPanLid,Vector3.zero,0.1f);
@@ -223,16 +223,16 @@ public class BoilingPan : Machine {
 	/// Uses the same countdown as boilNoodles but draws it with clock sprite 1. It sets
 	/// isBurningTimeStart so that commonThing can stop it.
 	/// </summary>
-	IEnumerator burntNoodles(float timinig){
+	IEnumerator burntNoodles(float timing){
 		clock.transform.GetChild (0).GetChild (1).GetComponent <Image> ().sprite = clockCirculerImages [GameConstants.ONE];
 		isBurningTimeStart = true;
-		float timer = timinig;
+		float timer = timing;
 		while (true) {
-			timinig -= 0.1f;
-			float ratioOfOpacity = timinig / timer;
-			float clockFillAmount = GameConstants.ONE - ratioOfOpacity;
+			timing -= 0.1f;
+			float remainingRatio = timing / timer;
+			float clockFillAmount = GameConstants.ONE - remainingRatio;
 			clock.transform.GetChild (0).GetChild (1).GetComponent <Image> ().fillAmount = clockFillAmount;
-			if (timinig <= GameConstants.ZERO) {
+			if (timing <= GameConstants.ZERO) {
 				clock.SetActive (false);
 				burntFood ();
 				break;

@@ -53,16 +53,16 @@ public class Coffee : ShelfItem {
 	/// pairs, about 3.6 s, the cup becomes available.
 	/// </summary>
 	IEnumerator playAnimation (){
-		int closingAnimation = 0;
+		int animationCounter = 0;
 		while(true) {
 			transform.GetComponent<Image> ().sprite = cupAnimation[0];
-			closingAnimation++;
+			animationCounter++;
 			yield return new WaitForSeconds (0.3f);
 
 			transform.GetComponent<Image> ().sprite = cupAnimation[1];
 			yield return new WaitForSeconds (0.3f);
 
-			if (closingAnimation == 6) {
+			if (animationCounter == 6) {
 				makeAvailable ();
 				break;
 			}

@@ -1,16 +1,16 @@
 /*
- * Keeps the first instance in intance during Start; playCoffeAnimations starts every listed Coffee
- * and then plays one pour sound at half volume.
+ * Keeps the first instance as the shared instance during Start; playCoffeAnimations starts every
+ * listed Coffee and then plays one pour sound at half volume.
  */
 using UnityEngine;
 
 public class CoffeeManager : MonoBehaviour {
 public Coffee[] coffee;
-public static CoffeeManager intance;
+public static CoffeeManager instance;
 	// Use this for initialization
 	void Start () {
-		if (intance == null) {
-			intance = this;
+		if (instance == null) {
+			instance = this;
 		}
 	}
 		

@@ -156,21 +156,21 @@ public class CupCakeMixture : Machine {
 		clockAnimation.Play ();
 		milkNPowder.SetActive (true);
 		float timer = timing;
-		int mixtureCounter1 =0;
+		int mixtureCounter = 0;
 		bool isMilkPoured = false;
 		yield return new WaitForSeconds (1f);
 		while (true) {
 			timing -= 0.1f;
-			float ratioOfOpacity = timing / timer;
-			float ratioOpacityOfTransparentObject = GameConstants.ONE - ratioOfOpacity;
-			clock.transform.GetChild (0).GetChild (1).GetComponent <Image> ().fillAmount = ratioOpacityOfTransparentObject;
+			float remainingRatio = timing / timer;
+			float clockFillAmount = GameConstants.ONE - remainingRatio;
+			clock.transform.GetChild (0).GetChild (1).GetComponent <Image> ().fillAmount = clockFillAmount;
 
 			if (!isMilkPoured) {
 				isMilkPoured = true;
 				while (true) {
-					if (mixtureCounter1 < 10) {
-						mixtureCounter1++;
-						if (mixtureCounter1 % 2 == 0) {
+					if (mixtureCounter < 10) {
+						mixtureCounter++;
+						if (mixtureCounter % 2 == 0) {
 							mixtureSteelObject.GetComponent<Image> ().sprite = mixtureSteels [GameConstants.ZERO];
 							milkNPowder.GetComponent<Image> ().sprite = milkNFlour [GameConstants.ZERO];
 						} else {

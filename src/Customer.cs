@@ -191,17 +191,17 @@ public class Customer : MonoBehaviour
 
     public void checkIfAllItemRecieved()
     {
-        bool flag = true;
+        bool isOrderComplete = true;
         for (int i = 0; i < transform.GetChild(0).GetChild(0).GetChild(0).childCount; i++)
         {
             // Any active icon means something is still unserved.
             if(transform.GetChild(0).GetChild(0).GetChild(0).GetChild(i).gameObject.activeSelf == true)
             {
-                flag = false;
+                isOrderComplete = false;
                 break;
             }
         }
-        if(flag == true)
+        if(isOrderComplete == true)
         {
             // Leaves one second after the last item is eaten.
             StartCoroutine(customerHasEatenAll(1));
@@ -326,7 +326,7 @@ public class Customer : MonoBehaviour
         float halfTime = cTime / 2;
         // Thresholds are half and a quarter of total patience; 40 s gives 20 and 10, so 19 to 11
         // remaining shows face 1, below 10 face 2, and exactly 20 or 10 keeps the previous face.
-        float thirdHalfTime = halfTime / 2;
+        float quarterTime = halfTime / 2;
         float patienceBarRatio = 0.0f;
         isTimesUp = false;
         int voiceCounter = 0;
@@ -355,12 +355,12 @@ public class Customer : MonoBehaviour
                 }
                 voiceCounter = 0;
             }
-            if(cTime < halfTime && cTime > thirdHalfTime)
+            if(cTime < halfTime && cTime > quarterTime)
             {
                 expressionState = 1;
                 transform.GetChild(0).GetChild(3).GetComponent<Image>().sprite = expresrrions[expressionState];
             }
-            else if (cTime < thirdHalfTime)
+            else if (cTime < quarterTime)
             {
                 expressionState = 2;
                 transform.GetChild(0).GetChild(3).GetComponent<Image>().sprite = expresrrions[expressionState];

@@ -257,21 +257,21 @@ public class FryingPan : Machine
     /// about 0.03, and the loop ends after about thirty ticks. A time of zero or less ends on the
     /// first tick.
     /// </summary>
-    IEnumerator fryingFood(float timinig)
+    IEnumerator fryingFood(float timing)
     {
         clock.SetActive(true);
         clockAnimation.Play();
-        float timer = timinig;
+        float timer = timing;
         // Smoke stays on through the burn countdown as well and is only switched off by
         // commonThing at pick-up.
         pe.enabled = true;
         while (true)
         {
-            timinig -= 0.1f;
-            float ratioOfOpacity = timinig / timer;
-            float clockFillAmount = 1f - ratioOfOpacity;
+            timing -= 0.1f;
+            float remainingRatio = timing / timer;
+            float clockFillAmount = 1f - remainingRatio;
             clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = clockFillAmount;
-            if (timinig <= 0)
+            if (timing <= 0)
             {
                 // On finishing, the ring is emptied and the lid is turned back toward zero
                 // rotation and hidden before GrillingComplete reveals the cooked item.
@@ -286,18 +286,18 @@ public class FryingPan : Machine
         }
     }
     //---------------------Burnt Food----------------------------
-    IEnumerator burnFood(float timinig)
+    IEnumerator burnFood(float timing)
     {
         clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = clockCirculerImages[1];
         isBurningTimeStart = true;
-        float timer = timinig;
+        float timer = timing;
         while (true)
         {
-            timinig -= 0.1f;
-            float ratioOfOpacity = timinig / timer;
-            float clockFillAmount = 1f - ratioOfOpacity;
+            timing -= 0.1f;
+            float remainingRatio = timing / timer;
+            float clockFillAmount = 1f - remainingRatio;
             clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = clockFillAmount;
-            if (timinig <= 0)
+            if (timing <= 0)
             {
                 clock.SetActive(false);
                 burntFood();

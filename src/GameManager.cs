@@ -416,15 +416,15 @@ public class GameManager : MonoBehaviour
     IEnumerator typeText(string textOfCharacter)
     {
         textOfCharecter.enabled = true;
-        string temp = string.Empty;
+        string typedText = string.Empty;
         textOfCharecter.text = string.Empty;
         isTextTyped = false;
         char[] textToType = textOfCharacter.ToCharArray();
         for (int i=0;i< textToType.Length; i++)
         {
             SoundManager.instance.typingSound(0.5f);
-            temp += textToType[i];
-            textOfCharecter.text = temp;
+            typedText += textToType[i];
+            textOfCharecter.text = typedText;
             yield return new WaitForSeconds(.05f);
         }
         isTextTyped = true;

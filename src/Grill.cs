@@ -221,21 +221,21 @@ public class Grill : Machine
     /// ring fill to 1 minus that, so the two images always add up to full opacity. With 4 seconds,
     /// the first tick gives the item 3.9/4 = 0.975 alpha and the overlay and ring 0.025.
     /// </summary>
-    IEnumerator grillFood(float timinig)
+    IEnumerator grillFood(float timing)
     {
         clock.SetActive(true);
         clockAnimation.Play();
-        float timer = timinig;
+        float timer = timing;
         pe.enabled = true;
         while (true)
         {
-            timinig -= 0.1f;
-            float ratioOfOpacity = timinig / timer;
+            timing -= 0.1f;
+            float ratioOfOpacity = timing / timer;
             float ratioOpacityOfTransparentObject = 1f - ratioOfOpacity;
             GrilledObjectUseForOpacity.GetComponent<Image>().color = new Color(1f, 1f, 1f, ratioOpacityOfTransparentObject);
             itemOnMachine.GetComponent<Image>().color = new Color(1f, 1f, 1f, ratioOfOpacity);
             clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = ratioOpacityOfTransparentObject;
-            if (timinig <= 0)
+            if (timing <= 0)
             {
                 // GrillingComplete runs first, and its StartCoroutine executes burnFood's first
                 // tick at once, writing a small fill. The next line then empties the ring, so the
@@ -248,18 +248,18 @@ public class Grill : Machine
         }
     }
     //---------------------Burnt Food----------------------------
-    IEnumerator burnFood(float timinig)
+    IEnumerator burnFood(float timing)
     {
         clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = clockCirculerImages[1];
         isBurningTimeStart = true;
-        float timer = timinig;
+        float timer = timing;
         while (true)
         {
-            timinig -= 0.1f;
-            float ratioOfOpacity = timinig / timer;
-            float clockFillAmount = 1f - ratioOfOpacity;
+            timing -= 0.1f;
+            float remainingRatio = timing / timer;
+            float clockFillAmount = 1f - remainingRatio;
             clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = clockFillAmount;
-            if (timinig <= 0)
+            if (timing <= 0)
             {
                 clock.SetActive(false);
                 burntFood();

@@ -184,15 +184,15 @@ public class Oven : Machine {
         {
             // A result of 1 fills the left hand and 2 the right; any other value leaves the item
             // in the oven.
-            int temp = Player.instance.playerHandFree();
-            if (temp == 1)
+            int emptyHand = Player.instance.playerHandFree();
+            if (emptyHand == 1)
             {
                 Player.instance.objectInLeftHand = itemOnMachine;
                 Player.instance.isLeftHandFree = false;
 
                 commonThing();
             }
-            else if (temp == 2)
+            else if (emptyHand == 2)
             {
                 Player.instance.objectInRightHand = itemOnMachine;
                 Player.instance.isRightHandFree = false;
@@ -311,18 +311,18 @@ public class Oven : Machine {
     /// 0 to 1 in 0.1 s steps, for example 30 ticks for a burn time of 3, after which the clock is
     /// hidden and burntFood runs. isBurningTimeStart stays true after that.
     /// </summary>
-    IEnumerator burnFood(float timinig)
+    IEnumerator burnFood(float timing)
     {
         clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = clockCirculerImages[1];
         isBurningTimeStart = true;
-        float timer = timinig;
+        float timer = timing;
         while (true)
         {
-            timinig -= 0.1f;
-            float ratioOfOpacity = timinig / timer;
-            float clockFillAmount = 1 - ratioOfOpacity;
+            timing -= 0.1f;
+            float remainingRatio = timing / timer;
+            float clockFillAmount = 1 - remainingRatio;
             clock.transform.GetChild(0).GetChild(1).GetComponent<Image>().fillAmount = clockFillAmount;
-            if (timinig <= 0)
+            if (timing <= 0)
             {
                 clock.SetActive(false);
                 burntFood();

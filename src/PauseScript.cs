@@ -1,7 +1,8 @@
 /*
  * Drives the in-game pause dialog. Opening it slides the dialog in and freezes time once it
  * arrives. Each button goes through commonThings first, which stops a slide still running,
- * restores time, plays a click and logs a screen view. Sound and music settings live in PlayerPrefs as 1 (on, the default) or 0.
+ * restores time, plays a click and logs a screen view. Sound and music settings live in
+ * PlayerPrefs as 1 (on, the default) or 0.
  * The button sprites mirror them, with index 0 for on and 1 for off. Closing slides the dialog
  * back to its old position and only then deactivates its parent, which the opening path
  * reactivates first.

@@ -68,15 +68,15 @@ public class PlaceHoldersForSauces : Machine {
     {
         if (itemOnMachine != null && canPick)
         {
-            int temp = Player.instance.playerHandFree();
-            if (temp == 1)
+            int emptyHand = Player.instance.playerHandFree();
+            if (emptyHand == 1)
             {
                 Player.instance.objectInLeftHand = itemOnMachine;
                 Player.instance.isLeftHandFree = false;
 
                 commonThing();
             }
-            else if (temp == 2)
+            else if (emptyHand == 2)
             {
                 Player.instance.objectInRightHand = itemOnMachine;
                 Player.instance.isRightHandFree = false;

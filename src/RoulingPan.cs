@@ -161,10 +161,10 @@ public class RoulingPan : Machine
     {
         // Counts finished passes: five passes of N frames at 0.2 s each, so 6 frames give 30
         // frames and 6 seconds.
-        int roulingCoutner = 0;
+        int roulingCounter = 0;
         while (true)
         {
-            if (roulingCoutner < 5)
+            if (roulingCounter < 5)
             {
                 if (doughAnimationImages.Length != animationCounter)
                 {
@@ -190,7 +190,7 @@ public class RoulingPan : Machine
                 {
                     // A pass has ended: it is counted and the frames restart without a yield, and
                     // after the fifth pass the next loop finishes the dough.
-                    roulingCoutner++;
+                    roulingCounter++;
                     animationCounter = 0; 
                 }
             }
